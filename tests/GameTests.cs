@@ -88,7 +88,7 @@ public class GameTests
     {
         var player = Load("LevelOne");
         var levelManager = Find<LevelManager>("LevelManager");
-        Find<CrystalPickUpScript>("Crystal1").gameObject.SendMessage("OnTriggerEnter2D", Find<Collider2D>("Ground"));
+        GameObject.Find("Crystal1").SendMessage("OnTriggerEnter2D", Find<Collider2D>("Ground"));
         Assert.True(Shown("Crystal1"));
 
         Program.Touch("Crystal1");
